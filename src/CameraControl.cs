@@ -36,7 +36,7 @@ public class CameraControl : MonoBehaviour
 	public float rotationDamping=3;//the rotation damping for the follow
 	
 	public bool steering;
-	public  SmallCarControlScript player;
+	public  buscontrol player;
 	public bool beginCheckButtons;//For touch mode
 	
 	public virtual void  Awake (){
@@ -55,7 +55,7 @@ public class CameraControl : MonoBehaviour
 		CameraSetup();
 		//we need this var in case we are on mobile mode
 
-		 player =(SmallCarControlScript)target.GetComponent("SmallCarControlScript");
+		 player =(buscontrol)target.GetComponent("buscontrol");
 		
 	}
 	
@@ -96,7 +96,7 @@ public class CameraControl : MonoBehaviour
 			
 					//check if the restrected buttons is not pressed or moved by the whole screen besides steering
 				if (!rectOfFowared.Contains(curPos) && !rectOfControl.Contains(curPos))
-					steering= SmallCarControlScript.xAxis!=0;
+					steering= buscontrol.xAxis!=0;
 				
 				
 				
