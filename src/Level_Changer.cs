@@ -93,6 +93,9 @@ public class Level_Changer : MonoBehaviour
 		// on the edge counts as outside.
 		if (!(busPos.x>=upBox.x || busPos.x<=DownBox.x || busPos.z>=upBox.z || busPos.z <= DownBox.z)) {
 			collisionD=true;
+			// Opens the next level in the picker, never lowering what another level opened.
+			if (buscontrol.Levelcount < Level_No)
+				buscontrol.Levelcount = Level_No;
 			// Written and saved on every frame the car stays inside.
 			PlayerPrefs.SetInt("Level",Application.loadedLevel+1);// to unlock the next level
 			PlayerPrefs.Save();
@@ -115,6 +118,8 @@ public class Level_Changer : MonoBehaviour
 			Time.timeScale = 0;
 		if (collisionD == false)
 			Time.timeScale = 1;
+		if (collisionD)
+			closeGUI();
 		
 		
 	}

@@ -235,10 +235,10 @@ public class MenuScript : MonoBehaviour
                 {
                 }
             }
-            // Leaves the picker by loading the "Main manu" scene, which resets _is_play.
+            // Leaves the picker by loading the "MainMenu" scene again, which resets _is_play.
             if (GUI.Button(back_button_rect, string.Empty, back_button_texture))
             {
-                Application.LoadLevel("Main manu");
+                Application.LoadLevel("MainMenu");
             }
         }
     }

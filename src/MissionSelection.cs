@@ -54,9 +54,10 @@ public class MissionSelection : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Does not set Levelno, so it keeps its last value.
+	/// Sets Levelno to 0, as its siblings set theirs.
 	/// </summary>
 	public virtual void LoadLevel_1 (){
+		Level_Control.Levelno = 0;
 		Application.LoadLevel("TheCity");
 	}
 	

@@ -194,12 +194,11 @@ public class buscontrol : MonoBehaviour
         Time .timeScale  =1;
         GameManager.ResetData();
 
-        // This is a default only. Levels 1 to 6 overwrite StartTime below with a value offset by
-        // Time.time.
+        // This is a default, offset by Time.time like the levels below. Levels 1 to 6 overwrite it.
         if(Level_Control.Levelno <= 2)
-            StartTime = 40 ;
+            StartTime = 40 +(int)Time.time;
         else if(Level_Control.Levelno >= 2)
-            StartTime = 80 ;
+            StartTime = 80 +(int)Time.time;
 
 		w = Screen.width; h = Screen.height;
 		w= Screen.width; h= Screen.height;
@@ -385,6 +384,8 @@ public class buscontrol : MonoBehaviour
     }
     
     public void  Update (){
+		// Off the editor the tilt steers, through the filter, once a frame.
+		xAxis = LowPassFilterAccelerometer().x;
 		
 		// AudioListener.pause is global. Every dialog clears isAdudioPlay, which mutes all audio
 		// while it is open.
