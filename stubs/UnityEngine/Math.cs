@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public override string ToString() => "(" + Num.F(x) + ", " + Num.F(y) + ")";
 	}
 
 	public struct Vector3
@@ -37,7 +36,6 @@ namespace UnityEngine
 		public float x, y, z, w;
 		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 		public static Vector4 zero => new Vector4(0, 0, 0, 0);
-		public override string ToString() => "(" + Num.F(x) + ", " + Num.F(y) + ", " + Num.F(z) + ", " + Num.F(w) + ")";
 	}
 
 	public struct Quaternion
@@ -94,7 +92,6 @@ namespace UnityEngine
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public static Color yellow => new Color(1, 0.92f, 0.016f, 1);
-		public override string ToString() => "RGBA(" + Num.F(r) + ", " + Num.F(g) + ", " + Num.F(b) + ", " + Num.F(a) + ")";
 	}
 
 	public struct Rect
