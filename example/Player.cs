@@ -46,10 +46,10 @@ public class Player
 	static List<MonoBehaviour> Scripts() =>
 		GameObject.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
-	static void Send(string message, params object[] args)
+	static void Send(string message)
 	{
 		foreach (var script in Scripts())
-			Call(script, message, args);
+			Call(script, message);
 	}
 
 	/// <summary>Calls a script's message if it has one; what it throws is logged, as the engine does.</summary>

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: immediate-mode GUI. Nothing is rendered; each draw is recorded with
 // its rect on the screen, and a click that the host places makes the first control under it answer.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -10,7 +11,7 @@ namespace UnityEngine
 		public record Draw(string kind, Rect rect, string what)
 		{
 			public override string ToString() =>
-				kind + " " + (int)System.Math.Round(rect.x) + "," + (int)System.Math.Round(rect.y) + "," + (int)System.Math.Round(rect.width) + "," + (int)System.Math.Round(rect.height) + " " + what;
+				kind + " " + string.Join(",", new[] { rect.x, rect.y, rect.width, rect.height }.Select(v => (int)System.Math.Round(v))) + " " + what;
 		}
 
 		public static readonly List<Draw> draws = new List<Draw>();
