@@ -18,7 +18,7 @@ public static class Scenes
 			Menu().AddComponent<MenuScript>();
 		else
 		{
-			var changer = Make("Car").AddComponent<Level_Changer>();
+			var changer = Car().AddComponent<Level_Changer>();
 			changer.Level_No = index - 3;
 			changer.parkSign = Make("ParkSign", new Vector3(10, 0, 10)).transform;
 		}
@@ -55,6 +55,20 @@ public static class Scenes
 
 	static WheelCollider Wheel(string name, GameObject car, float x, float z) => Make(name, new Vector3(x, 0.5f, z), car).AddComponent<WheelCollider>();
 
+	/// <summary>The level scenes' car, driven by CarControlScript.</summary>
+	static GameObject Car()
+	{
+		var car = Make("Car");
+		car.AddComponent<Rigidbody>();
+		var control = car.AddComponent<CarControlScript>();
+		control.WheelFL = Wheel("WheelFL", car, -0.8f, 1.3f);
+		control.WheelFR = Wheel("WheelFR", car, 0.8f, 1.3f);
+		control.WheelRL = Wheel("WheelRL", car, -0.8f, -1.3f);
+		control.WheelRR = Wheel("WheelRR", car, 0.8f, -1.3f);
+		control.MaxTorque = 50;
+		return car;
+	}
+
 	static void MissionScreen()
 	{
 		var missions = Make("Missions").AddComponent<MissionSelection>();
@@ -69,14 +83,7 @@ public static class Scenes
 		Make("GameManager").AddComponent<GameManager>();
 		var level = Make("LevelControl").AddComponent<Level_Control>();
 
-		var fake = Make("FakeCar", new Vector3(300, 0.5f, 150));
-		fake.AddComponent<Rigidbody>();
-		var car = fake.AddComponent<CarControlScript>();
-		car.WheelFL = Wheel("FakeWheelFL", fake, -0.8f, 1.3f);
-		car.WheelFR = Wheel("FakeWheelFR", fake, 0.8f, 1.3f);
-		car.WheelRL = Wheel("FakeWheelRL", fake, -0.8f, -1.3f);
-		car.WheelRR = Wheel("FakeWheelRR", fake, 0.8f, -1.3f);
-		level.Car = fake.transform;
+		level.Car = Make("FakeCar", new Vector3(300, 0.5f, 150)).transform;
 
 		var bus = Make("Bus", new Vector3(284, 0.05f, 134.6f));
 		bus.AddComponent<Rigidbody>();

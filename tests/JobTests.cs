@@ -205,22 +205,20 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void FakeCarLowersItsCentreDrivesSteersAndBrakes()
+	public void LevelCarLowersItsCentreDrivesAndBrakes()
 	{
-		Do("load TheCity", "frames 1");
-		Object("FakeCar").SetActive(true);
-		var car = Script<CarControlScript>("FakeCar");
-		car.wheelInput = 1;
-		CarControlScript.xAxis = 0.5f;
-		Do("frames 1");
+		Do("load 1stlevel", "axis Vertical 1", "frames 1");
+		var car = Script<CarControlScript>("Car");
 		Assert.Equal(-0.5f, car.rigidbody.centerOfMass.y);
+		Assert.Equal(0, car.WheelFL.motorTorque);
+		Do("platform WindowsEditor", "frames 1");
 		Assert.All(new[] { car.WheelFL, car.WheelFR, car.WheelRL, car.WheelRR }, w => Assert.Equal(50, w.motorTorque));
-		Assert.Equal(7.5f, car.WheelFR.steerAngle);
 		Do("key Space down", "frames 1");
+		Assert.Contains("Brake Pressed", output.ToString());
 		Assert.Equal(200, car.WheelRL.brakeTorque);
 		Assert.Equal(0, car.WheelRR.motorTorque);
-		Do("platform WindowsEditor", "axis Vertical -1", "frames 1");
-		Assert.Equal(-50, car.WheelFL.motorTorque);
+		Assert.Equal(50, car.WheelFR.motorTorque);
+		Do("frames 1");
 		Assert.Equal(0, car.WheelRL.brakeTorque);
 	}
 

@@ -1,4 +1,5 @@
 // The rules, branches and error paths that the jobs rest on, related cases grouped.
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -105,6 +106,15 @@ public class RuleTests : Play
 		PlayerPrefs.SetString("SOUND", "yes");
 		Do("load MainMenue", "frames 1");
 		Assert.True(AudioListener.pause);
+	}
+
+	[Fact]
+	public void LevelCarSteersOnlyItsFrontPairFifteenDegreesAUnit()
+	{
+		CarControlScript.xAxis = 0.5f;
+		Do("load 1stlevel", "frames 1");
+		var car = Script<CarControlScript>("Car");
+		Assert.Equal(new[] { 7.5f, 7.5f, 0, 0 }, new[] { car.WheelFL, car.WheelFR, car.WheelRL, car.WheelRR }.Select(w => w.steerAngle));
 	}
 
 	[Fact]
