@@ -61,6 +61,9 @@ public class CameraControl : MonoBehaviour
 	
 	
 	public virtual  void  Update (){
+		// Start leaves player unset when there is no target, and the touch rects come from it.
+		if(player == null)
+			return;
 		foreach(Touch touch in Input.touches) {
 			
 				// The left 400 pixels are kept for driving controls at any resolution.

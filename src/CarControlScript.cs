@@ -34,8 +34,22 @@ public class CarControlScript : MonoBehaviour
 	
 	public virtual void  Update (){
 		
-		
-		
+		// Keys are read here, once a frame. brake then keeps the rear wheels braked on every
+		// physics step until the key comes up.
+		if (Input.GetKeyDown (KeyCode.Space)) {
+			brake = true;
+			WheelRR.brakeTorque = 200;    
+			WheelRL.brakeTorque = 200;
+			
+			WheelRR.motorTorque = 0;
+			WheelRL.motorTorque = 0;
+			
+			print ("Brake Pressed");
+
+		} else if (Input.GetKeyUp (KeyCode.Space)) {
+			brake = false;
+			print ("Brake Up");
+		}
 	}
 	
 	public virtual void FixedUpdate ()
@@ -70,31 +84,14 @@ public class CarControlScript : MonoBehaviour
 		else
 			
 		{  
-			// Only the rear wheels brake or lose torque. The front wheels keep their last motor
-			// torque.
+			// Only the rear wheels brake. No wheel keeps its motor torque.
 			WheelRR.brakeTorque = 200;    
 			WheelRL.brakeTorque = 200;
 			
 			WheelRR.motorTorque = 0;
 			WheelRL.motorTorque = 0;
-		}
-		
-		
-		// This brakes the rear wheels for one physics step only. While brake is false, the next
-		// step sets brakeTorque back to zero.
-		if (Input.GetKeyDown (KeyCode.Space)) {
-			
-			WheelRR.brakeTorque = 200;    
-			WheelRL.brakeTorque = 200;
-			
-			WheelRR.motorTorque = 0;
-			WheelRL.motorTorque = 0;
-			
-			print ("Brake Pressed");
-
-		} else if (Input.GetKeyUp (KeyCode.Space)) {
-
-			print ("Brake Up");
+			WheelFR.motorTorque = 0;
+			WheelFL.motorTorque = 0;
 		}
 		
 		

@@ -95,13 +95,13 @@ public class Skidmarks : MonoBehaviour
 			
 			curr.tangent = new Vector4(xdir.x, xdir.y, xdir.z, 1);
 			
-			// The first section of a strip has no earlier direction, so it takes its tangent and
-			// edges from this one.
+			// The first section of a strip has no earlier direction, so it takes this one's tangent
+			// and sideways direction for its edges.
 			if (last.lastIndex == -1) {
 				
 				last.tangent = curr.tangent;
-				last.posl = curr.pos + xdir * width * 0.5f;
-				last.posr = curr.pos - xdir * width * 0.5f;
+				last.posl = last.pos + xdir * width * 0.5f;
+				last.posr = last.pos - xdir * width * 0.5f;
 			}
 			
 			

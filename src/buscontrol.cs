@@ -331,7 +331,7 @@ public class buscontrol : MonoBehaviour
   
       
         // Throttle and steering are applied only when not braking. While braking, the rear wheels
-        // get a fixed 100 of brake torque and no drive.
+        // get a fixed 100 of brake torque and no wheel gets drive.
         if(brake==false)
         { 
             brakeLights.SetActive(false);
@@ -369,6 +369,8 @@ public class buscontrol : MonoBehaviour
             wheelRL.brakeTorque = 100;
             wheelRR.motorTorque = 0;
             wheelRL.motorTorque = 0;
+            wheelFR.motorTorque = 0;
+            wheelFL.motorTorque = 0;
         }
 	
         // Space brakes regardless of touch state and is checked after the block above, so it
@@ -379,6 +381,8 @@ public class buscontrol : MonoBehaviour
             wheelRL.brakeTorque = 100;
             wheelRR.motorTorque = 0;
             wheelRL.motorTorque = 0;
+            wheelFR.motorTorque = 0;
+            wheelFL.motorTorque = 0;
 		    brakeLights.SetActive(true);
         }
     }
@@ -438,16 +442,21 @@ public class buscontrol : MonoBehaviour
 			
         }
 		
-		// Escape, which is the Android back key, toggles the quit dialog.
+		// Escape, which is the Android back key, toggles the quit dialog. Closing it resumes time, as
+		// its No button does.
 		if(Input.GetKeyDown(KeyCode.Escape))
+		{
 			GameManager.GAME_QUIT =  !GameManager.GAME_QUIT ;
+			if(!GameManager.GAME_QUIT)
+				Time.timeScale = 1;
+		}
 			
 	    EngineSound();
 	    RaycastHit caPhit;
-             // The out parameter is overwritten by each raycast in turn, so after all four succeed
-             // caPhit holds the last hit (the RL point). All four points must have ground below
-             // them to reach the tag check.
-             if(Physics.Raycast (FLParkObj.position, Vector3.down,out caPhit) && Physics.Raycast (FRParkObj.position, Vector3.down,out caPhit) && Physics.Raycast (RRParkObj.position, Vector3.down,out caPhit) && Physics.Raycast (RLParkObj.position, Vector3.down,out caPhit))
+             // The out parameter is overwritten by each raycast in turn, so each point's hit is
+             // tag-checked before the next raycast. All four points must be over a Parking collider,
+             // and the last hit (the RL point) names the level.
+             if(Physics.Raycast (FLParkObj.position, Vector3.down,out caPhit) && caPhit.collider.gameObject.tag == "Parking" && Physics.Raycast (FRParkObj.position, Vector3.down,out caPhit) && caPhit.collider.gameObject.tag == "Parking" && Physics.Raycast (RRParkObj.position, Vector3.down,out caPhit) && caPhit.collider.gameObject.tag == "Parking" && Physics.Raycast (RLParkObj.position, Vector3.down,out caPhit))
 			{ 
 				// The level number is taken from the name of the parking collider that was hit, so
 				// these names must match the scene objects exactly.
@@ -624,8 +633,9 @@ public class buscontrol : MonoBehaviour
             	RestSecs = StartTime - totalTime;
             else if(Level_Control.Levelno >= 2)
             	RestSecs = StartTime - totalTime;
-            // Game over is raised on the frame the remaining count reads exactly 0.
-            if(RestSecs == 0)
+            // Game over is raised once the remaining count reads 0 or less, so a long frame that
+            // skips 0 still ends the game.
+            if(RestSecs <= 0)
             {
                 GameManager.GAME_OVER = true;
             }
@@ -783,6 +793,24 @@ public class buscontrol : MonoBehaviour
 	                         rigidbody.velocity = new Vector3(0,0,0);
 							 Time.timeScale=1;
                      break;
+				case 4:
+					StartTime = 80+(int)Time.time;
+					transform.position = new Vector3 (40, 0.4f , 136);
+					transform.eulerAngles = new Vector3 (0.5396103f ,89.08f,1.052079f);
+					LevelCompleted=false;
+					Success = false;
+					rigidbody.velocity = new Vector3(0,0,0);
+					Time.timeScale=1;
+					break;
+				case 5:
+					StartTime = 80+(int)Time.time;
+					transform.position = new Vector3 (3.530f , 4.83f,295.33f);
+					transform.eulerAngles = new Vector3 (356.3998f , 93.99993f ,2.49f);
+					LevelCompleted=false;
+					Success = false;
+					rigidbody.velocity = new Vector3(0,0,0);
+					Time.timeScale=1;
+					break;
 
              }
             
@@ -859,6 +887,22 @@ public class buscontrol : MonoBehaviour
 				rigidbody.velocity = new Vector3(0,0,0);
 				Time.timeScale=1;
 				break;
+			case 5:
+				StartTime = 80+(int)Time.time;
+				transform.position = new Vector3 (3.530f , 4.83f,295.33f);
+				transform.eulerAngles = new Vector3 (356.3998f , 93.99993f ,2.49f);
+				GameManager.GAME_OVER = false;
+				rigidbody.velocity = new Vector3(0,0,0);
+				Time.timeScale=1;
+				break;
+			case 6:
+				StartTime = 80+(int)Time.time;
+				transform.position = new Vector3 (40, 0.4f , 136);
+				transform.eulerAngles = new Vector3 (0.5396103f ,89.08f,1.052079f);
+				GameManager.GAME_OVER = false;
+				rigidbody.velocity = new Vector3(0,0,0);
+				Time.timeScale=1;
+				break;
 			}
 
 		}
@@ -889,7 +933,8 @@ public class buscontrol : MonoBehaviour
             print("Main Go to");
         }
         
-        if (GUI.Button(new Rect( 0.35f*Screen.width, 0.48f*Screen.height , 0.11f * Screen.width, 0.15f * Screen.height), string.Empty,skins.customStyles[22]))
+        // Left of the menu button, so the two do not share a rect.
+        if (GUI.Button(new Rect( 0.22f*Screen.width, 0.48f*Screen.height , 0.11f * Screen.width, 0.15f * Screen.height), string.Empty,skins.customStyles[22]))
         {
 			switch (Level_Control.Levelno) {
             case 0:
@@ -932,6 +977,22 @@ public class buscontrol : MonoBehaviour
 		        rigidbody.velocity = new Vector3(0,0,0);
 		        Time.timeScale=1;
                 break;
+			case 5:
+				StartTime = 80+(int)Time.time;
+				transform.position = new Vector3 (3.530f , 4.83f,295.33f);
+				transform.eulerAngles = new Vector3 (356.3998f , 93.99993f ,2.49f);
+				GameManager.GAME_PAUSED = false;
+				rigidbody.velocity = new Vector3(0,0,0);
+				Time.timeScale=1;
+				break;
+			case 6:
+				StartTime = 80+(int)Time.time;
+				transform.position = new Vector3 (40, 0.4f , 136);
+				transform.eulerAngles = new Vector3 (0.5396103f ,89.08f,1.052079f);
+				GameManager.GAME_PAUSED = false;
+				rigidbody.velocity = new Vector3(0,0,0);
+				Time.timeScale=1;
+				break;
             }
 		}
         

@@ -90,6 +90,7 @@ public class JobTests : Play
 		Assert.Equal(-50, bus.wheelFL.motorTorque);
 		Do("touch Began 980 126", "frames 1");
 		Assert.Equal(100, bus.wheelRL.brakeTorque);
+		Assert.Equal(0, bus.wheelFL.motorTorque);
 		Do("touch Ended 980 126", "frames 1");
 		Assert.Equal(0, bus.wheelRL.brakeTorque);
 		Assert.Equal(0, bus.wheelRL.motorTorque);
@@ -122,6 +123,9 @@ public class JobTests : Play
 		Assert.True(Drawn("40"));
 		Do("hit Bus Traffic Cone", "frames 1", "click 500 400", "frames 1");
 		Assert.Equal(0, Application.loadedLevel);
+		Do("load MissionSelection", "call Missions MissionSelection.LoadLevel_6", "frames 2", "hit Bus Bariers", "frames 1", "click 750 400", "frames 1");
+		Assert.False(GameManager.GAME_OVER);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
@@ -145,16 +149,23 @@ public class JobTests : Play
 		Assert.Equal(0, Level_Control.Levelno);
 		Assert.Equal(sceneSpawn, Object("Bus").transform.position);
 		Assert.Equal(100, buscontrol.Total_Score);
+		Do("move Bus 300 0.05 0", "frames 1", "click 450 400", "frames 1");
+		Assert.Equal(4, Level_Control.Levelno);
+		Assert.Equal(new Vector3(40, 0.4f, 136), Object("Bus").transform.position);
+		Assert.False(Drawn("LevelCompTex"));
 	}
 
 	[Fact]
-	public void PauseStopsTimeMenuLeavesAndRestartReloadsRunning()
+	public void PauseStopsTimeResumeRespawnsMenuLeavesAndRestartReloadsRunning()
 	{
-		Do("load TheCity", "frames 1", "click 1200 80", "frames 1");
+		Do("load MissionSelection", "call Missions MissionSelection.LoadLevel_6", "frames 1", "click 1200 80", "frames 1");
 		Assert.True(GameManager.GAME_PAUSED);
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(Drawn("GamePauseTex"));
-		Do("click 750 400", "frames 1");
+		Do("click 350 400", "frames 1");
+		Assert.False(GameManager.GAME_PAUSED);
+		Assert.Equal(1, Time.timeScale);
+		Do("click 1200 80", "frames 1", "click 750 400", "frames 1");
 		Assert.Equal(2, Regex.Matches(output.ToString(), "Loaded scene 2 TheCity").Count);
 		Assert.Equal(1, Time.timeScale);
 		Do("frames 1", "click 1200 80", "frames 1", "click 500 400", "frames 1");
@@ -169,6 +180,8 @@ public class JobTests : Play
 		Assert.Equal(0, Time.timeScale);
 		Do("click 700 430", "frames 1");
 		Assert.False(GameManager.GAME_QUIT);
+		Assert.Equal(1, Time.timeScale);
+		Do("key Escape down", "frames 1", "key Escape down", "frames 1");
 		Assert.Equal(1, Time.timeScale);
 		Do("key Escape down", "frames 1", "click 820 430", "frames 1");
 		Assert.Contains("Quit", output.ToString());
@@ -217,8 +230,11 @@ public class JobTests : Play
 		Assert.Contains("Brake Pressed", output.ToString());
 		Assert.Equal(200, car.WheelRL.brakeTorque);
 		Assert.Equal(0, car.WheelRR.motorTorque);
-		Assert.Equal(50, car.WheelFR.motorTorque);
 		Do("frames 1");
+		Assert.Equal(200, car.WheelRL.brakeTorque);
+		Assert.Equal(0, car.WheelFR.motorTorque);
+		Do("key Space up", "frames 1");
+		Assert.Contains("Brake Up", output.ToString());
 		Assert.Equal(0, car.WheelRL.brakeTorque);
 	}
 
@@ -229,6 +245,7 @@ public class JobTests : Play
 		Assert.EndsWith("0\n1\n", output.ToString().Replace("\r", ""));
 		var mesh = Script<MeshFilter>("Skidmarks").mesh;
 		Assert.Equal(4, mesh.vertices.Length);
+		Assert.Equal(0, mesh.vertices[0].z);
 		Assert.Equal(new[] { 0, 2, 1, 2, 3, 1 }, mesh.triangles);
 	}
 

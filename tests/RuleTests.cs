@@ -6,9 +6,11 @@ using Xunit;
 public class RuleTests : Play
 {
 	[Fact]
-	public void ParkingNeedsTheRearLeftPointOnABoxAndAnyParkingNameCompletes()
+	public void ParkingNeedsAllFourPointsOverParkingAndAnyParkingNameCompletes()
 	{
 		Do("load TheCity", "frames 1", "move Bus 218 0.05 0", "turn Bus 0 10 0", "frames 1");
+		Assert.False(Drawn("LevelCompTex"));
+		Do("move Bus 223.5 0.05 12", "turn Bus 0 0 0", "frames 1");
 		Assert.False(Drawn("LevelCompTex"));
 		Object("ParkngCol_Level2").name = "ParkngCol_Level9";
 		Do("move Bus 240 0.05 0", "turn Bus 0 0 0", "frames 1");
@@ -38,7 +40,7 @@ public class RuleTests : Play
 		Assert.Equal(0, bus.wheelRL.brakeTorque);
 		Assert.Equal(0, bus.wheelInput);
 		Do("touch Stationary 1200 380", "frames 1", "touch Began 1180 126", "key Space down", "frames 1");
-		Assert.Equal(50, bus.wheelFR.motorTorque);
+		Assert.Equal(0, bus.wheelFR.motorTorque);
 		Assert.Equal(0, bus.wheelRR.motorTorque);
 	}
 
