@@ -38,12 +38,6 @@ public class CarControlScript : MonoBehaviour
 		// physics step until the key comes up.
 		if (Input.GetKeyDown (KeyCode.Space)) {
 			brake = true;
-			WheelRR.brakeTorque = 200;    
-			WheelRL.brakeTorque = 200;
-			
-			WheelRR.motorTorque = 0;
-			WheelRL.motorTorque = 0;
-			
 			print ("Brake Pressed");
 
 		} else if (Input.GetKeyUp (KeyCode.Space)) {
