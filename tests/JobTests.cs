@@ -1,4 +1,4 @@
-// One short test a job of ../shared/jobs.md (and each mend of issue 4), played through the example's scenes.
+// One short test a job of ../shared/jobs.md, played through the example's scenes.
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
