@@ -67,11 +67,8 @@ public class CameraControl : MonoBehaviour
 		foreach(Touch touch in Input.touches) {
 			
 				// The left 400 pixels are kept for driving controls at any resolution.
-				Rect rectOfFowared = new Rect(0,0,400,Screen.height);
+				Rect rectOfLeftStrip = new Rect(0,0,400,Screen.height);
 				Rect rectOfbrake = player.brakeRect;
-				Rect rectOfAcc = player.AccRect;
-				Rect rectOfGRFwd = player.GareRectFwd;
-				Rect rectOfGRReverse = player.GareRectRev;
 				Rect rectOfControl = player.ControlRect;
 				Rect rectOfGR = player.GareRect;
 			
@@ -89,7 +86,7 @@ public class CameraControl : MonoBehaviour
 			if(beginCheckButtons)
 				return;
 			
-			if (touch.phase == TouchPhase.Began && (rectOfControl.Contains(curPos) || rectOfFowared.Contains(curPos) || rectOfGR.Contains(curPos)) )
+			if (touch.phase == TouchPhase.Began && (rectOfControl.Contains(curPos) || rectOfLeftStrip.Contains(curPos) || rectOfGR.Contains(curPos)) )
 				beginCheckButtons = true;
 			
 			// In case its not the restrected buttons in the left
@@ -98,13 +95,13 @@ public class CameraControl : MonoBehaviour
 				
 			
 					//check if the restrected buttons is not pressed or moved by the whole screen besides steering
-				if (!rectOfFowared.Contains(curPos) && !rectOfControl.Contains(curPos))
+				if (!rectOfLeftStrip.Contains(curPos) && !rectOfControl.Contains(curPos))
 					steering= buscontrol.xAxis!=0;
 				
 				
 				
 				// Orbit only when not steering and off the brake and the left strip.
-				if ( !steering && !rectOfbrake.Contains( curPos ) && !rectOfFowared.Contains( curPos ) ) {
+				if ( !steering && !rectOfbrake.Contains( curPos ) && !rectOfLeftStrip.Contains( curPos ) ) {
 					CamButtonDown = true;
 					
 					
