@@ -113,8 +113,7 @@ public class Level_Changer : MonoBehaviour
 	/// </summary>
 	public virtual void OnGUI (){
 		//Stop time...
-		bool a = true;
-		if (collisionD==a)
+		if (collisionD)
 			Time.timeScale = 0;
 		if (collisionD == false)
 			Time.timeScale = 1;
