@@ -35,7 +35,7 @@ public class MenueScript : MonoBehaviour
 	public Texture2D Sound_OFF_Tex;//this is the background of the sound button
 	public GUIStyle soundButton;	//the style of sounBbutton
 
-	private bool Sound_off=true;
+	private bool soundOn=true;
 	public AudioSource music;
 	
 	
@@ -98,18 +98,18 @@ public class MenueScript : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Runs before the first OnGUI so the toggle starts from the saved choice. Here Sound_off true
-	/// means sound on, and any stored value but "true" turns it off.
+	/// Runs before the first OnGUI so the toggle starts from the saved choice. Any stored value but
+	/// "true" turns the sound off.
 	/// </summary>
 	public virtual void Awake()
 	{
 		//to check if the user make the background turn off
 			//in the game menu we sow what setting did he/she do before
 		if (PlayerPrefs.GetString("SOUND", "true") == "true"){
-			Sound_off = true;
+			soundOn = true;
 			}
 		else{
-			Sound_off = false;
+			soundOn = false;
 			}
  
 		
@@ -170,9 +170,9 @@ public class MenueScript : MonoBehaviour
 
 				//when you click on the sound button
 
-				Sound_off = GUI.Toggle (SoundRect, Sound_off, string.Empty, soundButton);
+				soundOn = GUI.Toggle (SoundRect, soundOn, string.Empty, soundButton);
 				//if u check it 
-				if( Sound_off) {
+				if( soundOn) {
 					//noooormal style  
 					soundButton.normal.background = sound_ON_Tex;
 					// Runs on every GUI event, so the saved value and listener pause always follow
