@@ -127,66 +127,66 @@ public class Skidmarks : MonoBehaviour
 		
 		mesh.Clear ();
 		
-		int a = 0;
+		int quads = 0;
 		
 		// A first pass counts quads so the arrays can be sized exactly. A quad is drawn only while
 		// its predecessor is still in the buffer.
-		for (int i = 0; i < numMarks && i < maxMarks; i++) if (skidmarks[i].lastIndex != -1 && skidmarks[i].lastIndex > numMarks - maxMarks) a++;
+		for (int i = 0; i < numMarks && i < maxMarks; i++) if (skidmarks[i].lastIndex != -1 && skidmarks[i].lastIndex > numMarks - maxMarks) quads++;
 		
-		Vector3[] vertices = new Vector3[a * 4]; 
-		Vector3[] normals = new Vector3[a * 4]; 
-		Vector4[] tangents = new Vector4[a * 4]; 
-		Color[] colors = new Color[a * 4]; 
-		Vector2[] uvs = new Vector2[a * 4]; 
-		int[] tris = new int[a * 6];
+		Vector3[] vertices = new Vector3[quads * 4]; 
+		Vector3[] normals = new Vector3[quads * 4]; 
+		Vector4[] tangents = new Vector4[quads * 4]; 
+		Color[] colors = new Color[quads * 4]; 
+		Vector2[] uvs = new Vector2[quads * 4]; 
+		int[] tris = new int[quads * 6];
 
-		a = 0;
+		quads = 0;
 
 		for (int i = 0; i < numMarks && i < maxMarks; i++) if (skidmarks[i].lastIndex != -1 && skidmarks[i].lastIndex > numMarks - maxMarks) {
 			
 			markSection curr = skidmarks[i];
 			markSection last = skidmarks[curr.lastIndex % maxMarks];
 		
-			vertices[a * 4 + 0] = last.posl;
-			vertices[a * 4 + 1] = last.posr;
-			vertices[a * 4 + 2] = curr.posl;
-			vertices[a * 4 + 3] = curr.posr;
+			vertices[quads * 4 + 0] = last.posl;
+			vertices[quads * 4 + 1] = last.posr;
+			vertices[quads * 4 + 2] = curr.posl;
+			vertices[quads * 4 + 3] = curr.posr;
 			
-			normals[a * 4 + 0] = last.normal;
-			normals[a * 4 + 1] = last.normal;
-			normals[a * 4 + 2] = curr.normal;
-			normals[a * 4 + 3] = curr.normal;
+			normals[quads * 4 + 0] = last.normal;
+			normals[quads * 4 + 1] = last.normal;
+			normals[quads * 4 + 2] = curr.normal;
+			normals[quads * 4 + 3] = curr.normal;
 			
-			tangents[a * 4 + 0] = last.tangent;
-			tangents[a * 4 + 1] = last.tangent;
-			tangents[a * 4 + 2] = curr.tangent;
-			tangents[a * 4 + 3] = curr.tangent;
+			tangents[quads * 4 + 0] = last.tangent;
+			tangents[quads * 4 + 1] = last.tangent;
+			tangents[quads * 4 + 2] = curr.tangent;
+			tangents[quads * 4 + 3] = curr.tangent;
 			
 			// Older marks fade. With numMarks 2048 and maxMarks 1024, lastIndex 1024 gives 0 and
 			// 1536 or more gives 1.
-			float ii = Mathf.InverseLerp(numMarks - maxMarks, numMarks - maxMarks / 2, curr.lastIndex);
+			float fade = Mathf.InverseLerp(numMarks - maxMarks, numMarks - maxMarks / 2, curr.lastIndex);
 			
-			colors[a * 4 + 0] = new Color(0, 0, 0, last.intensity*ii);
-			colors[a * 4 + 1] = new Color(0, 0, 0, last.intensity*ii);
-			colors[a * 4 + 2] = new Color(0, 0, 0, curr.intensity*ii);
-			colors[a * 4 + 3] = new Color(0, 0, 0, curr.intensity*ii);
+			colors[quads * 4 + 0] = new Color(0, 0, 0, last.intensity*fade);
+			colors[quads * 4 + 1] = new Color(0, 0, 0, last.intensity*fade);
+			colors[quads * 4 + 2] = new Color(0, 0, 0, curr.intensity*fade);
+			colors[quads * 4 + 3] = new Color(0, 0, 0, curr.intensity*fade);
 			
-			uvs[a * 4 + 0] = new Vector2(0, 0);
-			uvs[a * 4 + 1] = new Vector2(1, 0);
-			uvs[a * 4 + 2] = new Vector2(0, 1);
-			uvs[a * 4 + 3] = new Vector2(1, 1);
+			uvs[quads * 4 + 0] = new Vector2(0, 0);
+			uvs[quads * 4 + 1] = new Vector2(1, 0);
+			uvs[quads * 4 + 2] = new Vector2(0, 1);
+			uvs[quads * 4 + 3] = new Vector2(1, 1);
 			
 			
 			// The order 0,2,1 and 2,3,1 sets the winding, which decides the rendered side.
-			tris[a * 6 + 0] = a * 4 + 0;
-			tris[a * 6 + 2] = a * 4 + 1;
-			tris[a * 6 + 1] = a * 4 + 2;
+			tris[quads * 6 + 0] = quads * 4 + 0;
+			tris[quads * 6 + 2] = quads * 4 + 1;
+			tris[quads * 6 + 1] = quads * 4 + 2;
 			
-			tris[a * 6 + 3] = a * 4 + 2;
-			tris[a * 6 + 5] = a * 4 + 1;
-			tris[a * 6 + 4] = a * 4 + 3;
+			tris[quads * 6 + 3] = quads * 4 + 2;
+			tris[quads * 6 + 5] = quads * 4 + 1;
+			tris[quads * 6 + 4] = quads * 4 + 3;
 			
-			a++;
+			quads++;
 		
 		}
 		
