@@ -197,11 +197,10 @@ public class buscontrol : MonoBehaviour
         // This is a default, offset by Time.time like the levels below. Levels 1 to 6 overwrite it.
         if(Level_Control.Levelno <= 2)
             StartTime = 40 +(int)Time.time;
-        else if(Level_Control.Levelno >= 2)
+        else
             StartTime = 80 +(int)Time.time;
 
 		w = Screen.width; h = Screen.height;
-		w= Screen.width; h= Screen.height;
         brakeTex = Resources.Load("Pedals/brake")  as Texture2D;
         AccTex = Resources.Load("Pedals/race")  as Texture2D;
         
@@ -628,11 +627,7 @@ public class buscontrol : MonoBehaviour
             // StartTime is stored as the allowed seconds plus Time.time at spawn, so this is the
             // time remaining. For example, spawning at Time.time 12 on level 2 gives StartTime 72,
             // and at 30 s RestSecs is 42.
-            int totalTime = (int)Time.time;
-            if(Level_Control.Levelno <= 2)
-            	RestSecs = StartTime - totalTime;
-            else if(Level_Control.Levelno >= 2)
-            	RestSecs = StartTime - totalTime;
+            RestSecs = StartTime - (int)Time.time;
             // Game over is raised once the remaining count reads 0 or less, so a long frame that
             // skips 0 still ends the game.
             if(RestSecs <= 0)
@@ -816,9 +811,8 @@ public class buscontrol : MonoBehaviour
             
         }
             
-            // This local hides the score field. Only the animated value is shown.
-            int score=(int)tempFloat;
-            GUI.Label( new Rect(Screen.width*.65f, Screen.height*.5f, Screen.width*.1f, Screen.height*.2f),score+"", style);
+            // Only the animated value is shown.
+            GUI.Label( new Rect(Screen.width*.65f, Screen.height*.5f, Screen.width*.1f, Screen.height*.2f),((int)tempFloat).ToString(), style);
         // Stores the index of the scene after the current one, recorded on every draw of the
         // dialog.
         PlayerPrefs.SetInt("Levels",Application.loadedLevel+1);
