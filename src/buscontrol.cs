@@ -6,13 +6,13 @@ using UnityEngine;
 [System.Serializable]
 public class buscontrol : MonoBehaviour
 {
-	float AccelerometerUpdateInterval = 1.0f / 60.0f;
-	float LowPassKernelWidthInSeconds = 5.0f;
+	const float AccelerometerUpdateInterval = 1.0f / 60.0f;
+	const float LowPassKernelWidthInSeconds = 5.0f;
 	/// <summary>
 	/// Blend factor is the sample interval over the kernel width: (1/60) / 5 = 1/300, so each call
 	/// moves the filtered value about 0.33% of the way toward the raw reading.
 	/// </summary>
-	float LowPassFilterFactor = (1.0f / 60.0f) / 5.0f;
+	float LowPassFilterFactor = AccelerometerUpdateInterval / LowPassKernelWidthInSeconds;
 	Vector3 lowPassValue;
 	
 	public Vector3 centerOfMass;
@@ -637,7 +637,7 @@ public class buscontrol : MonoBehaviour
             GUI.Label(new Rect(Screen.width * 0.07f, Screen.height * 0.04f, 100, 30), RestSecs.ToString(), style);
             GUI.Label(new Rect(Screen.width * 0.07f, Screen.height * 0.2f, 100, 30), Coins.ToString(), style);
             GUI.Label(new Rect(Screen.width * 0.07f, Screen.height * 0.12f, 100, 30), Chances.ToString(), style);
-            if (GUI.Button(new Rect(0.9f * Screen.width, 0.045f * Screen.height, 0.08f * Screen.width, 0.15f * Screen.height), string.Empty ,skins.customStyles[20]))
+            if (GUI.Button(PauseRect, string.Empty ,skins.customStyles[20]))
             {
                 GameManager.GAME_PAUSED = true;
                 // A time scale of 0 stops FixedUpdate and freezes Time.time, so the car and the
