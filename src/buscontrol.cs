@@ -36,7 +36,7 @@ public class buscontrol : MonoBehaviour
 	public int score;
 	[System.NonSerialized]
 	public static int Total_Score;
-	private int StartTime;
+	private int EndTime;
 	public int CurrentSpeed;
     
 	public AudioSource shot;
@@ -64,7 +64,7 @@ public class buscontrol : MonoBehaviour
 	public int LevelStartTime;
 	
 	public float currentSpeed;
-	private float tempFloat;
+	private float shownScore;
     public int wheelInput;
     [System.NonSerialized]
 	public static int Levelcount;
@@ -196,9 +196,9 @@ public class buscontrol : MonoBehaviour
 
         // This is a default, offset by Time.time like the levels below. Levels 1 to 6 overwrite it.
         if(Level_Control.Levelno <= 2)
-            StartTime = 40 +(int)Time.time;
+            EndTime = 40 +(int)Time.time;
         else
-            StartTime = 80 +(int)Time.time;
+            EndTime = 80 +(int)Time.time;
 
 		w = Screen.width; h = Screen.height;
         brakeTex = Resources.Load("Pedals/brake")  as Texture2D;
@@ -243,10 +243,10 @@ public class buscontrol : MonoBehaviour
         print(""+Level_Control.Levelno);
         // Sets the spawn pose, clears the completion state and starts the level timer for the
         // chosen level. A level outside 1 to 6 keeps its scene placement and the default
-        // StartTime.
+        // EndTime.
         switch (Level_Control.Levelno) {
                 case 1:
-			            StartTime = 40 +(int)Time.time;
+			            EndTime = 40 +(int)Time.time;
                         transform.position = new Vector3 (282.88f, 0 , -49.14f);
                         transform.eulerAngles = new Vector3 (0 , 360.7597f , 0);
                         LevelCompleted=false;
@@ -256,7 +256,7 @@ public class buscontrol : MonoBehaviour
 						PlayerPrefs.SetInt("IsLevel2Locked",1);
 			break;
                 case 2:
-                          StartTime = 60+(int)Time.time;
+                          EndTime = 60+(int)Time.time;
                         transform.position = new Vector3 (277.8917f, 6.029382f, -192.4345f);
                         transform.eulerAngles = new Vector3 (1.517365f, 388.1124f, 0.3673553f);
                        
@@ -270,7 +270,7 @@ public class buscontrol : MonoBehaviour
 						PlayerPrefs.SetInt("IsLevel3Locked",1);
 			break;
 				case 3:
-                          StartTime = 80+(int)Time.time;
+                          EndTime = 80+(int)Time.time;
                         transform.position = new Vector3 (128.48f, 0.232f, -178.59f);
                         transform.eulerAngles = new Vector3 (-0.002729689f, 180.5933f, 1.226507f);
                         LevelCompleted=false;
@@ -280,7 +280,7 @@ public class buscontrol : MonoBehaviour
 						PlayerPrefs.SetInt("IsLevel4Locked",1);
 			break;
 				case 4:
-                          StartTime = 80+(int)Time.time;
+                          EndTime = 80+(int)Time.time;
                         transform.position = new Vector3 (40, 0.4f , 136);
                         transform.eulerAngles = new Vector3 (0.5396103f ,89.08f,1.052079f);
                         LevelCompleted=false;
@@ -290,7 +290,7 @@ public class buscontrol : MonoBehaviour
 						PlayerPrefs.SetInt("IsLevel5Locked",1);
 			break;
 				case 5:
-                          StartTime = 80+(int)Time.time;
+                          EndTime = 80+(int)Time.time;
                         transform.position = new Vector3 (3.530f , 4.83f,295.33f);
                         transform.eulerAngles = new Vector3 (356.3998f , 93.99993f ,2.49f);
                         LevelCompleted=false;
@@ -300,7 +300,7 @@ public class buscontrol : MonoBehaviour
 						PlayerPrefs.SetInt("IsLevel6Locked",1);
 			break;
 				case 6:
-                          StartTime = 80+(int)Time.time;
+                          EndTime = 80+(int)Time.time;
                         transform.position = new Vector3 (40, 0.4f , 136);
                         transform.eulerAngles = new Vector3 (0.5396103f ,89.08f,1.052079f);
                         LevelCompleted=false;
@@ -451,28 +451,28 @@ public class buscontrol : MonoBehaviour
 		}
 			
 	    EngineSound();
-	    RaycastHit caPhit;
+	    RaycastHit parkHit;
              // The out parameter is overwritten by each raycast in turn, so each point's hit is
              // tag-checked before the next raycast. All four points must be over a Parking collider,
              // and the last hit (the RL point) names the level.
-             if(Physics.Raycast (FLParkObj.position, Vector3.down,out caPhit) && caPhit.collider.gameObject.tag == "Parking" && Physics.Raycast (FRParkObj.position, Vector3.down,out caPhit) && caPhit.collider.gameObject.tag == "Parking" && Physics.Raycast (RRParkObj.position, Vector3.down,out caPhit) && caPhit.collider.gameObject.tag == "Parking" && Physics.Raycast (RLParkObj.position, Vector3.down,out caPhit))
+             if(Physics.Raycast (FLParkObj.position, Vector3.down,out parkHit) && parkHit.collider.gameObject.tag == "Parking" && Physics.Raycast (FRParkObj.position, Vector3.down,out parkHit) && parkHit.collider.gameObject.tag == "Parking" && Physics.Raycast (RRParkObj.position, Vector3.down,out parkHit) && parkHit.collider.gameObject.tag == "Parking" && Physics.Raycast (RLParkObj.position, Vector3.down,out parkHit))
 			{ 
 				// The level number is taken from the name of the parking collider that was hit, so
 				// these names must match the scene objects exactly.
-				if( caPhit.collider.gameObject.tag == "Parking" )
+				if( parkHit.collider.gameObject.tag == "Parking" )
 				{
 					Success = true;
-					if(caPhit.collider.gameObject.name == "ParkngCol_Level1")
+					if(parkHit.collider.gameObject.name == "ParkngCol_Level1")
 					  Level_Control.Levelno = 1;
-					else if(caPhit.collider.gameObject.name == "ParkngCol_Level2")
+					else if(parkHit.collider.gameObject.name == "ParkngCol_Level2")
 					  Level_Control.Levelno = 2;
-					else if(caPhit.collider.gameObject.name == "ParkngCol_Level3")
+					else if(parkHit.collider.gameObject.name == "ParkngCol_Level3")
 					  Level_Control.Levelno = 3;
-					else if(caPhit.collider.gameObject.name == "ParkngCol_Level4")
+					else if(parkHit.collider.gameObject.name == "ParkngCol_Level4")
 					  Level_Control.Levelno = 4;
-					else if(caPhit.collider.gameObject.name == "ParkngCol_Level5")
+					else if(parkHit.collider.gameObject.name == "ParkngCol_Level5")
 					  Level_Control.Levelno = 5;
-					  else if(caPhit.collider.gameObject.name == "ParkngCol_Level6")
+					  else if(parkHit.collider.gameObject.name == "ParkngCol_Level6")
 					  Level_Control.Levelno = 6;
 										
 				}
@@ -624,10 +624,10 @@ public class buscontrol : MonoBehaviour
 			    GUI.DrawTexture(GareRectFwd, GareTexFwd);
 	   		else
 	   			GUI.DrawTexture(GareRectFwd, GareTexRev);
-            // StartTime is stored as the allowed seconds plus Time.time at spawn, so this is the
-            // time remaining. For example, spawning at Time.time 12 on level 2 gives StartTime 72,
-            // and at 30 s RestSecs is 42.
-            RestSecs = StartTime - (int)Time.time;
+            // EndTime is the allowed seconds plus Time.time at spawn, so this is the time
+            // remaining. For example, spawning at Time.time 12 on level 2 gives EndTime 72, and at
+            // 30 s RestSecs is 42.
+            RestSecs = EndTime - (int)Time.time;
             // Game over is raised once the remaining count reads 0 or less, so a long frame that
             // skips 0 still ends the game.
             if(RestSecs <= 0)
@@ -663,8 +663,8 @@ public class buscontrol : MonoBehaviour
 		isAdudioPlay=false;
 		// The displayed score counts up by 0.9 per OnGUI call until it passes Total_Score, giving
 		// a rolling-number effect.
-		if(tempFloat <= Total_Score)
-			tempFloat+=.9f;
+		if(shownScore <= Total_Score)
+			shownScore+=.9f;
 		
         // Physics stays frozen behind the dialog. Each next-level branch restores a time scale of
         // 1.
@@ -678,7 +678,7 @@ public class buscontrol : MonoBehaviour
              // counted from now.
              switch (Level_Control.Levelno) {
              case 1:
-             	 	StartTime = 40 +(int)Time.time;
+             	 	EndTime = 40 +(int)Time.time;
                     transform.position = new Vector3 (282.88f, 0 , -49.14f);
                     transform.eulerAngles = new Vector3 (0 , 360.7597f , 0);
                     LevelCompleted=false;
@@ -690,7 +690,7 @@ public class buscontrol : MonoBehaviour
 					PlayerPrefs.SetInt("IsLevel2Locked",1);
                      break;
              case 2:
-					StartTime = 60+(int)Time.time;
+					EndTime = 60+(int)Time.time;
                     transform.position = new Vector3 (277.8917f, 6.029382f, -192.4345f);
                     transform.eulerAngles = new Vector3 (1.517365f, 388.1124f, 0.3673553f);
                     LevelCompleted=false;
@@ -700,7 +700,7 @@ public class buscontrol : MonoBehaviour
 					PlayerPrefs.SetInt("IsLevel3Locked",1);
                      break;
              case 3:
-					StartTime = 80+(int)Time.time;
+					EndTime = 80+(int)Time.time;
                     transform.position = new Vector3 (128.48f, 0.232f, -178.59f);
                     transform.eulerAngles = new Vector3 (-0.002729689f, 180.5933f, 1.226507f);
                     LevelCompleted=false;
@@ -711,7 +711,7 @@ public class buscontrol : MonoBehaviour
 					PlayerPrefs.SetInt("IsLevel4Locked",1);
                      break;
              case 4:
-					StartTime = 80+(int)Time.time;
+					EndTime = 80+(int)Time.time;
                     transform.position = new Vector3 (40, 0.4f , 136);
                     transform.eulerAngles = new Vector3 (0.5396103f ,89.08f,1.052079f);
                     LevelCompleted=false;
@@ -721,7 +721,7 @@ public class buscontrol : MonoBehaviour
 					PlayerPrefs.SetInt("IsLevel5Locked",1);
                      break;
              case 5:
-					StartTime = 80+(int)Time.time;
+					EndTime = 80+(int)Time.time;
                     transform.position = new Vector3 (3.530f , 4.83f,295.33f);
                     transform.eulerAngles = new Vector3 (356.3998f , 93.99993f ,2.49f);
                     LevelCompleted=false;
@@ -731,7 +731,7 @@ public class buscontrol : MonoBehaviour
 					PlayerPrefs.SetInt("IsLevel6Locked",1);
                      break;
              case 6:
-					StartTime = 80+(int)Time.time;
+					EndTime = 80+(int)Time.time;
                     transform.position = new Vector3 (40, 0.4f , 136);
                     transform.eulerAngles = new Vector3 (0.5396103f ,89.08f,1.052079f);
                     LevelCompleted=false;
@@ -753,7 +753,7 @@ public class buscontrol : MonoBehaviour
 			 Level_Control.Levelno-- ;
              switch (Level_Control.Levelno) {
                     case 0:
-						StartTime = 40+(int)Time.time;
+						EndTime = 40+(int)Time.time;
 					 	transform.position = new Vector3 (284,0.05f,134.6f);
 				     	transform.eulerAngles = new Vector3 (0.5396103f ,1.491214f,0.4290599f);
 						LevelCompleted=false;
@@ -762,7 +762,7 @@ public class buscontrol : MonoBehaviour
     					 Time.timeScale=1;
                      break;
                  case 1:
- 						StartTime = 40+(int)Time.time;
+ 						EndTime = 40+(int)Time.time;
                     		transform.position = new Vector3 (282.88f, 0 , -49.14f);
                              transform.eulerAngles = new Vector3 (0 , 360.7597f , 0);
                              LevelCompleted=false;
@@ -771,7 +771,7 @@ public class buscontrol : MonoBehaviour
 							 Time.timeScale=1;
                      break;
                  case 2:
-                 			StartTime = 60+(int)Time.time;
+                 			EndTime = 60+(int)Time.time;
                           transform.position = new Vector3 (277.8917f, 6.029382f, -192.4345f);
                          	 transform.eulerAngles = new Vector3 (1.517365f, 388.1124f, 0.3673553f);
                          	   LevelCompleted=false;
@@ -780,7 +780,7 @@ public class buscontrol : MonoBehaviour
 							 Time.timeScale=1;
                      break;
                  case 3:
-                 			StartTime = 60+(int)Time.time;
+                 			EndTime = 60+(int)Time.time;
 		                     transform.position = new Vector3 (128.48f, 0.232f, -178.59f);
 		                     transform.eulerAngles = new Vector3 (-0.002729689f, 180.5933f, 1.226507f);
 		                       LevelCompleted=false;
@@ -789,7 +789,7 @@ public class buscontrol : MonoBehaviour
 							 Time.timeScale=1;
                      break;
 				case 4:
-					StartTime = 80+(int)Time.time;
+					EndTime = 80+(int)Time.time;
 					transform.position = new Vector3 (40, 0.4f , 136);
 					transform.eulerAngles = new Vector3 (0.5396103f ,89.08f,1.052079f);
 					LevelCompleted=false;
@@ -798,7 +798,7 @@ public class buscontrol : MonoBehaviour
 					Time.timeScale=1;
 					break;
 				case 5:
-					StartTime = 80+(int)Time.time;
+					EndTime = 80+(int)Time.time;
 					transform.position = new Vector3 (3.530f , 4.83f,295.33f);
 					transform.eulerAngles = new Vector3 (356.3998f , 93.99993f ,2.49f);
 					LevelCompleted=false;
@@ -812,7 +812,7 @@ public class buscontrol : MonoBehaviour
         }
             
             // Only the animated value is shown.
-            GUI.Label( new Rect(Screen.width*.65f, Screen.height*.5f, Screen.width*.1f, Screen.height*.2f),((int)tempFloat).ToString(), style);
+            GUI.Label( new Rect(Screen.width*.65f, Screen.height*.5f, Screen.width*.1f, Screen.height*.2f),((int)shownScore).ToString(), style);
         // Stores the index of the scene after the current one, recorded on every draw of the
         // dialog.
         PlayerPrefs.SetInt("Levels",Application.loadedLevel+1);
@@ -836,7 +836,7 @@ public class buscontrol : MonoBehaviour
 			// scale. Clearing GAME_OVER is what hides this dialog on the next OnGUI.
 			switch (Level_Control.Levelno) {
 			case 0:
-				StartTime = 40+(int)Time.time;
+				EndTime = 40+(int)Time.time;
 				transform.position = new Vector3 (284,0.05f,134.6f);
 				transform.eulerAngles = new Vector3 (0.5396103f ,1.491214f,0.4290599f);
 				LevelCompleted=false;
@@ -847,7 +847,7 @@ public class buscontrol : MonoBehaviour
 				GameManager.GAME_OVER = false;
 				break;
 			case 1:
-				StartTime = 40+(int)Time.time;
+				EndTime = 40+(int)Time.time;
 				transform.position = new Vector3 (282.88f, 0 , -49.14f);
 				transform.eulerAngles = new Vector3 (0 , 360.7597f , 0);
 				
@@ -856,7 +856,7 @@ public class buscontrol : MonoBehaviour
 				GameManager.GAME_OVER = false;
 				break;
 			case 2:
-				StartTime = 60+(int)Time.time;
+				EndTime = 60+(int)Time.time;
 				transform.position = new Vector3 (277.8917f, 6.029382f, -192.4345f);
 				transform.eulerAngles = new Vector3 (1.517365f, 388.1124f, 0.3673553f);
 				rigidbody.velocity = new Vector3(0,0,0);
@@ -864,7 +864,7 @@ public class buscontrol : MonoBehaviour
 				GameManager.GAME_OVER = false;
 				break;
 			case 3:
-				StartTime = 60+(int)Time.time;
+				EndTime = 60+(int)Time.time;
 				transform.position = new Vector3 (128.48f, 0.232f, -178.59f);
 				transform.eulerAngles = new Vector3 (-0.002729689f, 180.5933f, 1.226507f);
 				LevelCompleted=false;
@@ -874,7 +874,7 @@ public class buscontrol : MonoBehaviour
 				GameManager.GAME_OVER = false;
 				break;
 			case 4:
-				StartTime = 50+(int)Time.time;
+				EndTime = 50+(int)Time.time;
 				transform.position = new Vector3 (40, 0.4f , 136);
 				transform.eulerAngles = new Vector3 (0.5396103f ,89.08f,1.052079f);
 				GameManager.GAME_OVER = false;
@@ -882,7 +882,7 @@ public class buscontrol : MonoBehaviour
 				Time.timeScale=1;
 				break;
 			case 5:
-				StartTime = 80+(int)Time.time;
+				EndTime = 80+(int)Time.time;
 				transform.position = new Vector3 (3.530f , 4.83f,295.33f);
 				transform.eulerAngles = new Vector3 (356.3998f , 93.99993f ,2.49f);
 				GameManager.GAME_OVER = false;
@@ -890,7 +890,7 @@ public class buscontrol : MonoBehaviour
 				Time.timeScale=1;
 				break;
 			case 6:
-				StartTime = 80+(int)Time.time;
+				EndTime = 80+(int)Time.time;
 				transform.position = new Vector3 (40, 0.4f , 136);
 				transform.eulerAngles = new Vector3 (0.5396103f ,89.08f,1.052079f);
 				GameManager.GAME_OVER = false;
@@ -932,7 +932,7 @@ public class buscontrol : MonoBehaviour
         {
 			switch (Level_Control.Levelno) {
             case 0:
-				StartTime = 40+(int)Time.time;
+				EndTime = 40+(int)Time.time;
 		     	transform.position = new Vector3 (284,2.0f , 132.1f);
 		     	transform.eulerAngles = new Vector3 (0,359.7881f,0);
 		     	GameManager.GAME_PAUSED = false;
@@ -940,7 +940,7 @@ public class buscontrol : MonoBehaviour
 		        Time.timeScale=1;
                 break;
             case 1:
-				StartTime = 40+(int)Time.time;
+				EndTime = 40+(int)Time.time;
             	transform.position = new Vector3 (282.88f, 0 , -49.14f);
              	transform.eulerAngles = new Vector3 (0 , 360.7597f , 0);
              	GameManager.GAME_PAUSED = false;
@@ -948,7 +948,7 @@ public class buscontrol : MonoBehaviour
 		        Time.timeScale=1;
                 break;
             case 2:
-				StartTime = 60+(int)Time.time;
+				EndTime = 60+(int)Time.time;
              	transform.position = new Vector3 (277.8917f, 6.029382f, -192.4345f);
              	transform.eulerAngles = new Vector3 (1.517365f, 388.1124f, 0.3673553f);
              	GameManager.GAME_PAUSED = false;
@@ -956,7 +956,7 @@ public class buscontrol : MonoBehaviour
 		        Time.timeScale=1;
                 break;
             case 3:
-				StartTime = 60+(int)Time.time;
+				EndTime = 60+(int)Time.time;
             	transform.position = new Vector3 (128.48f, 0.232f, -178.59f);
              	transform.eulerAngles = new Vector3 (-0.002729689f, 180.5933f, 1.226507f);
            		GameManager.GAME_PAUSED = false;
@@ -964,7 +964,7 @@ public class buscontrol : MonoBehaviour
 		        Time.timeScale=1;
                 break;
             case 4:
-				StartTime = 60+(int)Time.time;
+				EndTime = 60+(int)Time.time;
              	transform.position = new Vector3 (1015.13f, 2.2f,1155.31f);
 	            transform.eulerAngles = new Vector3 (358.9618f, 264.9511f , 359.4669f);
 	            GameManager.GAME_PAUSED = false;
@@ -972,7 +972,7 @@ public class buscontrol : MonoBehaviour
 		        Time.timeScale=1;
                 break;
 			case 5:
-				StartTime = 80+(int)Time.time;
+				EndTime = 80+(int)Time.time;
 				transform.position = new Vector3 (3.530f , 4.83f,295.33f);
 				transform.eulerAngles = new Vector3 (356.3998f , 93.99993f ,2.49f);
 				GameManager.GAME_PAUSED = false;
@@ -980,7 +980,7 @@ public class buscontrol : MonoBehaviour
 				Time.timeScale=1;
 				break;
 			case 6:
-				StartTime = 80+(int)Time.time;
+				EndTime = 80+(int)Time.time;
 				transform.position = new Vector3 (40, 0.4f , 136);
 				transform.eulerAngles = new Vector3 (0.5396103f ,89.08f,1.052079f);
 				GameManager.GAME_PAUSED = false;
